@@ -144,7 +144,7 @@ public class Run : MonoBehaviour
         }
         else
         {
-            anim.SetBool("isRunning", false);
+            anim.SetBool("IsRunning", false);
         }
         
         //jump

@@ -136,6 +136,20 @@ public class GameTests
     }
 
     [Fact]
+    public void RunningStopsShowingOnceThePlayerJumps()
+    {
+        Open(1);
+        var anim = Scenes.Player.GetComponent<Animator>();
+        SetAxis("Horizontal", 1);
+        Frames(1);
+        Assert.True(anim.GetBool("IsRunning"));
+        SetAxis("Jump", 1);
+        Frames(1);
+        Assert.False(anim.GetBool("IsRunning"));
+        Assert.True(anim.GetBool("isJumping"));
+    }
+
+    [Fact]
     public void FallingIsFasterAndRisingIsLeftAlone()
     {
         Open(1);
