@@ -18,7 +18,7 @@ public class FastJump : MonoBehaviour
         {
             // While falling, adds (fallMultiplier - 1) of gravity each frame, so 2.5 gives an
             // extra 1.5g.
-            rb.velocity += Vector2.up * Physics.gravity.y * (fallMultiplier - 1) * Time.deltaTime;
+            rb.velocity += Vector2.up * Physics2D.gravity.y * (fallMultiplier - 1) * Time.deltaTime;
         }
       
     

@@ -64,8 +64,9 @@ public class GameManager : MonoBehaviour
     public void Next()
     {
         
-        // Moves to the following level; LevelLoad writes this same LS key when a level is picked.
-        PlayerPrefs.SetInt("LS", PlayerPrefs.GetInt("LS") + 1);
+        // Moves to the following level, and from the last one back to the first; LevelLoad writes
+        // this same LS key when a level is picked.
+        PlayerPrefs.SetInt("LS", (PlayerPrefs.GetInt("LS") + 1) % MissionLoader.instance.Mission.Length);
 
         LoadingScreenControl.load.LoadScreenExample(1);
     }

@@ -23,9 +23,9 @@ public class LevelLoad : MonoBehaviour
 
         int lock_no = PlayerPrefs.GetInt("OL");
         
-        // The loop is inclusive, so an OL of 0 still unlocks the first level; Locks needs at least
-        // OL+1 entries.
-        for (int i = 0; i <= lock_no; i++)
+        // The loop is inclusive, so an OL of 0 still unlocks the first level; an OL past the last
+        // level, once the last one is finished, unlocks them all.
+        for (int i = 0; i <= lock_no && i < Locks.Length; i++)
         {
             Locks[i].SetActive(false);
         }

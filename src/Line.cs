@@ -41,15 +41,16 @@ public class Line : MonoBehaviour
     {
         if (Input.GetMouseButtonUp(0))
         {
-            // INK is a running total across lines, and the slider gets that total rather than this
-            // line's own count.
-            PlayerPrefs.SetInt("INK", PlayerPrefs.GetInt("INK") + points.Count);
+            // INK is a running total across lines: each line adds only the points it gained since it
+            // last counted, and the slider gets that total rather than this line's own count.
+            PlayerPrefs.SetInt("INK", PlayerPrefs.GetInt("INK") + points.Count - (int)count);
+            count = points.Count;
             print("PLayerPrefs..................................  "+ PlayerPrefs.GetInt("INK"));
             _Slider.slid.TakeDamage(PlayerPrefs.GetInt("INK"));
         }
-        if (GetComponent<Rigidbody>()!=null && GetComponent<Rigidbody>().IsSleeping())
+        if (rb!=null && rb.IsSleeping())
         {
-            GetComponent<Rigidbody>().WakeUp();
+            rb.WakeUp();
         }
     }
     void SetPoint(Vector2 point)

@@ -29,8 +29,8 @@ public class Run : MonoBehaviour
     void Update()
     {
         // Jump counts jumps since landing; below 2 allows one ground jump and one double jump.
-        // This fires on every frame the axis is positive.
-        if (CrossPlatformInputManager.GetAxis("Jump") > 0 && !isDead && Jump<2)
+        // This fires only on the frame the axis turns positive, so holding the button jumps once.
+        if (CrossPlatformInputManager.GetAxis("Jump") > 0 && a <= 0 && !isDead && Jump<2)
         {
             
             print("Jumpppppppppppppppppppppppppppppppppppppppppppppppppppppppp " + Jump);
@@ -47,6 +47,7 @@ public class Run : MonoBehaviour
             jumpSound.Play();
             Jump++;
         }
+        a = CrossPlatformInputManager.GetAxis("Jump");
          
         
        

@@ -37,7 +37,7 @@ namespace UnityEngine
 
     public static class Mathf { public static float Abs(float f) => Math.Abs(f); }
 
-    public static class Physics { public static Vector3 gravity = new Vector3(0, -9.81f, 0); }
+    public static class Physics2D { public static Vector2 gravity = new Vector2(0, -9.81f); }
 
     public static class Time { public static float timeScale = 1, deltaTime; }
 
@@ -183,10 +183,6 @@ namespace UnityEngine
         public Vector2 velocity;
         public float mass = 1;
         public RigidbodyType2D bodyType;
-    }
-
-    public class Rigidbody : Component
-    {
         bool sleeping;
         public bool IsSleeping() => sleeping;
         public void WakeUp() => sleeping = false;

@@ -82,6 +82,10 @@ public class GameTests
         }
         Assert.Equal(3, PlayerPrefs.GetInt("INK"));
         Assert.Equal(97, _Slider.slid.slider.value);
+        Pointer(960, 540, press: true);
+        Pointer(1068, 540);
+        Pointer(1068, 540, release: true);
+        Assert.Equal(5, PlayerPrefs.GetInt("INK"));
     }
 
     [Fact]
@@ -119,18 +123,20 @@ public class GameTests
         var run = Scenes.Player.GetComponent<Run>();
         var body = Scenes.Player.GetComponent<Rigidbody2D>();
         SetAxis("Jump", 1);
-        Frames(1);
+        Frames(2);
         Assert.Equal(10, body.velocity.y);
         Assert.True(Scenes.Player.GetComponent<AudioSource>().isPlaying);
-        Frames(1);
+        Assert.Equal(1, run.Jump);
+        void Press() { SetAxis("Jump", 0); Frames(1); SetAxis("Jump", 1); Frames(1); }
+        Press();
         body.velocity = new Vector2(0, -3);
-        Frames(1);
+        Press();
         Assert.Equal(2, run.Jump);
         Assert.True(body.velocity.y < 0);
         Touch(Scenes.Player, "box");
         Assert.Equal(2, run.Jump);
         Touch(Scenes.Player, "Ground");
-        Frames(1);
+        Press();
         Assert.Equal(1, run.Jump);
         Assert.Equal(10, body.velocity.y);
     }
@@ -256,9 +262,15 @@ public class GameTests
         Frames(2);
         Assert.Equal((1, 1), (Host.Scene, PlayerPrefs.GetInt("LS")));
         Assert.Equal(new[] { false, true, false }, MissionLoader.instance.Mission.Select(m => m.activeSelf));
+        PlayerPrefs.SetInt("LS", 2);
+        PlayerPrefs.SetInt("OL", 3);
+        GameManager.gm.Next();
+        Frames(2);
+        Assert.Equal(new[] { true, false, false }, MissionLoader.instance.Mission.Select(m => m.activeSelf));
         GameManager.gm.Home();
-        Frames(1);
+        Frames(2);
         Assert.Equal(0, Host.Scene);
+        Assert.All(Scenes.Levels.Locks, l => Assert.False(l.activeSelf));
     }
 
     [Fact]
