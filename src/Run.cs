@@ -15,7 +15,7 @@ public class Run : MonoBehaviour
     private bool isGrounded,doubleJump;
 
     private AudioSource jumpSound;
-    float a;
+    float lastJumpAxis;
     void Start()
     {
         right = true;
@@ -30,7 +30,7 @@ public class Run : MonoBehaviour
     {
         // Jump counts jumps since landing; below 2 allows one ground jump and one double jump.
         // This fires only on the frame the axis turns positive, so holding the button jumps once.
-        if (CrossPlatformInputManager.GetAxis("Jump") > 0 && a <= 0 && !isDead && Jump<2)
+        if (CrossPlatformInputManager.GetAxis("Jump") > 0 && lastJumpAxis <= 0 && !isDead && Jump<2)
         {
             
             print("Jumpppppppppppppppppppppppppppppppppppppppppppppppppppppppp " + Jump);
@@ -47,7 +47,7 @@ public class Run : MonoBehaviour
             jumpSound.Play();
             Jump++;
         }
-        a = CrossPlatformInputManager.GetAxis("Jump");
+        lastJumpAxis = CrossPlatformInputManager.GetAxis("Jump");
          
         
        
