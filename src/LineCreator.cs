@@ -26,7 +26,7 @@ public class LineCreator : MonoBehaviour
         }
         if (activeLine != null)
         {
-            Vector2 mousePos =(Vector2) Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             activeLine.UpdateLine(mousePos);
         }
 
